@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the slow-motion activation sound.
+/// </summary>
+public class Audio_EffectFX : MonoBehaviour {
+    public AudioSource slowMoActivate;
+
+    public void PlaySlowMoFX() {
+        slowMoActivate.Play();
+    }
+
+    /// <summary>
+    /// Called by Audio_Music.UpdateSpeed; has no body.
+    /// </summary>
+    public void UpdateSpeed() {
+    }
+}

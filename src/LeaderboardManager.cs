@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+public class LeaderboardManager : MonoBehaviour {
+
+    [SerializeField]
+    private bool tryToLoadLeaderboards;
+
+	void Start ()
+	{
+        if (tryToLoadLeaderboards)
+        {
+        }
+	    else
+	    {
+	        RemoveLeaderboardButton();
+	    }
+	}
+
+    private void RemoveLeaderboardButton()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+    private void SignIn()
+    {
+        // A failed sign-in hides the leaderboard button.
+        Social.localUser.Authenticate(success =>
+        {
+            if (success == true)
+            {
+                Debug.Log("Login Sucess");
+            }
+            else
+            {
+                Debug.Log("Login failed");
+                RemoveLeaderboardButton();
+            }
+        });
+    }
+
+    public void AddNewScore()
+    {
+
+        // The score-report result is ignored.
+        Social.ReportScore(Core.Scoring.Score, "LEADERBOARD_ID", success => { return; });
+    }
+
+    public void ShowLeaderBoard()
+    {
+    }
+}
