@@ -165,9 +165,7 @@ public class AnalyticsManager : MonoBehaviour
 
     public void AdBanner(bool wasClicked)
     {
-        // The ternary maps true to "view" and false to "clicked", the reverse of what the
-        // parameter name suggests.
-        string result = wasClicked ? "view" : "clicked";
+        string result = wasClicked ? "clicked" : "view";
         var list = DavinciConnector.TrackVars.Create();
         list.Add("ad_info", result);
         list.Add("ad_class", "banners");
@@ -178,7 +176,7 @@ public class AnalyticsManager : MonoBehaviour
 
     public void AdInterstitial(bool wasClicked)
     {
-        string result = wasClicked ? "view" : "clicked";
+        string result = wasClicked ? "clicked" : "view";
         var list = DavinciConnector.TrackVars.Create();
         list.Add("ad_info", result);
         list.Add("ad_class", "interstitials");
@@ -188,7 +186,7 @@ public class AnalyticsManager : MonoBehaviour
 
     public void AdRewardedVideo(bool wasClicked)
     {
-        string result = wasClicked ? "view" : "clicked";
+        string result = wasClicked ? "clicked" : "view";
         var list = DavinciConnector.TrackVars.Create();
         list.Add("ad_info", result);
         list.Add("ad_class", "videos");

@@ -11,8 +11,9 @@ public class Audio_EffectFX : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called by Audio_Music.UpdateSpeed; has no body.
+    /// Called by Audio_Music.UpdateSpeed; the pitch follows timeScale as the music's does.
     /// </summary>
     public void UpdateSpeed() {
+        slowMoActivate.pitch = Time.timeScale;
     }
 }

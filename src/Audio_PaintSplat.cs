@@ -37,8 +37,8 @@ public class Audio_PaintSplat : MonoBehaviour {
     }
 
     public void UpdateSpeed() {
-        // Only the first splat source is adjusted; the other splat sounds keep their pitch.
-        splatSounds[0].pitch = Time.timeScale;
+        foreach( AudioSource splatSound in splatSounds )
+            splatSound.pitch = Time.timeScale;
         fireSound.pitch = Time.timeScale;
         thudSound.pitch = Time.timeScale;
         badHitSound.pitch = Time.timeScale;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using PaintPour.Navigation;
 
 /// <summary>
 /// Each button stores the screen's left-edge X position and navigates there.

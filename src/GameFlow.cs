@@ -134,6 +134,7 @@ public class GameFlow : MonoBehaviour
         }
         // FinaliseGame saves the stats afterwards, so the counters must be updated before it runs.
         Core.PlayerStats.UpdateUI();
+        Core.LeaderboardManager.AddNewScore();
         FinaliseGame();
         StartCoroutine(WaitUntilPopupsAreClosed(wasWon));
     }
@@ -177,6 +178,7 @@ public class GameFlow : MonoBehaviour
         Core.PaintGun.ShowLoadObject(false);
         Core.PlayerStats.SetEndTime();
         Core.SaveLoad.SavePlayerData();
+        Core.Scoring.CheckAgainstBestScore();
         Core.SaveLoad.SaveGame();
         Core.InterstitialVideos.TestInterstitial();
     }

@@ -6,10 +6,14 @@ public class LeaderboardManager : MonoBehaviour {
     [SerializeField]
     private bool tryToLoadLeaderboards;
 
+    [SerializeField]
+    private GameObject leaderboardButton;
+
 	void Start ()
 	{
         if (tryToLoadLeaderboards)
         {
+            SignIn();
         }
 	    else
 	    {
@@ -19,6 +23,7 @@ public class LeaderboardManager : MonoBehaviour {
 
     private void RemoveLeaderboardButton()
     {
+        leaderboardButton.SetActive(false);
     }
 
     private void Update()
@@ -51,5 +56,6 @@ public class LeaderboardManager : MonoBehaviour {
 
     public void ShowLeaderBoard()
     {
+        Social.ShowLeaderboardUI();
     }
 }

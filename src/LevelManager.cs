@@ -50,6 +50,7 @@ public class LevelManager : MonoBehaviour
 
     public void ContinueUsed()
     {
+        ContinueAvailable = false;
     }
 
     public void FloorDone()

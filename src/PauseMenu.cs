@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Core;
 
 public class PauseMenu : EventSystemDetector
 {
@@ -65,7 +64,7 @@ public class PauseMenu : EventSystemDetector
         {
             gameObject.SetActive(false);
             gameScreen.SetActive(true);
-            GameFlow.EndGame(false); // same as giving up for restart
+            Core.GameFlow.EndGame(false); // same as giving up for restart
         }
     }
 }

@@ -1,5 +1,3 @@
-using Sequences;
-using PowerUps;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -27,17 +25,17 @@ public abstract class PowerUpBase : MonoBehaviour, IPointerClickHandler
     void IPointerClickHandler.OnPointerClick(PointerEventData eventData)
     {
         // Clicks are ignored while the level-win sequence is running.
-        if (LevelWin.IsInRoutine)
+        if (Sequences.LevelWin.IsInRoutine)
         {
             return;
         }
 
-        if (PowerUpsManager.IsAnyActive == false)
+        if (PowerUps.PowerUpsManager.IsAnyActive == false)
         {
             // A result of zero or more means the power-up was used, and its value is the count
             // left; a negative result means none were available, which also shows the boost
             // prompt.
-            int num = PowerUpsManager.TryToUsePowerUp(this);
+            int num = PowerUps.PowerUpsManager.TryToUsePowerUp(this);
             if (num >= 0)
             {
                 PowerUpClicked();

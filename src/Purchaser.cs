@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using Core;
 
 public class Purchaser : MonoBehaviour, IStoreListener
 {
@@ -26,10 +25,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
             return;
         }
         ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
-        builder.AddProduct(IAPProducts.IdGemsSmall, ProductType.Consumable);
-        builder.AddProduct(IAPProducts.IdGemsMedium, ProductType.Consumable);
-        builder.AddProduct(IAPProducts.IdGemsLarge, ProductType.Consumable);
-        builder.AddProduct(IAPProducts.IdNoAds, ProductType.NonConsumable);
+        builder.AddProduct(Core.IAPProducts.IdGemsSmall, ProductType.Consumable);
+        builder.AddProduct(Core.IAPProducts.IdGemsMedium, ProductType.Consumable);
+        builder.AddProduct(Core.IAPProducts.IdGemsLarge, ProductType.Consumable);
+        builder.AddProduct(Core.IAPProducts.IdNoAds, ProductType.NonConsumable);
 
         UnityPurchasing.Initialize(this, builder);
     }
@@ -40,10 +39,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
     }
 
     #region PublicBuyingMethods
-    public void BuyGemsSmall() { BuyProductID(IAPProducts.IdGemsSmall); }
-    public void BuyGemsMed() { BuyProductID(IAPProducts.IdGemsMedium); }
-    public void BuyGemsLarge() { BuyProductID(IAPProducts.IdGemsLarge); }
-    public void BuyNoAds() { BuyProductID(IAPProducts.IdNoAds); }
+    public void BuyGemsSmall() { BuyProductID(Core.IAPProducts.IdGemsSmall); }
+    public void BuyGemsMed() { BuyProductID(Core.IAPProducts.IdGemsMedium); }
+    public void BuyGemsLarge() { BuyProductID(Core.IAPProducts.IdGemsLarge); }
+    public void BuyNoAds() { BuyProductID(Core.IAPProducts.IdNoAds); }
     private void BuyProductID(string productID)
     {
         if (IsInitialized())
@@ -85,35 +84,35 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
     {
-        if (String.Equals(args.purchasedProduct.definition.id, IAPProducts.IdGemsSmall, StringComparison.Ordinal))
+        if (String.Equals(args.purchasedProduct.definition.id, Core.IAPProducts.IdGemsSmall, StringComparison.Ordinal))
         {
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
-            GemManager.AwardGems(IAPProducts.SmallGemValue);
-            SaveLoad.SaveGame();
-            AnalyticsManager.PurchaseIAP(IAPProducts.IdGemsSmall, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
+            Core.GemManager.AwardGems(Core.IAPProducts.SmallGemValue);
+            Core.SaveLoad.SaveGame();
+            Core.AnalyticsManager.PurchaseIAP(Core.IAPProducts.IdGemsSmall, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
         }
-        else if (String.Equals(args.purchasedProduct.definition.id, IAPProducts.IdGemsMedium, StringComparison.Ordinal))
+        else if (String.Equals(args.purchasedProduct.definition.id, Core.IAPProducts.IdGemsMedium, StringComparison.Ordinal))
         {
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
-            GemManager.AwardGems(IAPProducts.MediumGemValue);
-            SaveLoad.SaveGame();
-            AnalyticsManager.PurchaseIAP(IAPProducts.IdGemsMedium, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
+            Core.GemManager.AwardGems(Core.IAPProducts.MediumGemValue);
+            Core.SaveLoad.SaveGame();
+            Core.AnalyticsManager.PurchaseIAP(Core.IAPProducts.IdGemsMedium, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
         }
-        else if (String.Equals(args.purchasedProduct.definition.id, IAPProducts.IdGemsLarge, StringComparison.Ordinal))
+        else if (String.Equals(args.purchasedProduct.definition.id, Core.IAPProducts.IdGemsLarge, StringComparison.Ordinal))
         {
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
-            GemManager.AwardGems(IAPProducts.LargeGemValue);
-            SaveLoad.SaveGame();
-            AnalyticsManager.PurchaseIAP(IAPProducts.IdGemsLarge, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
+            Core.GemManager.AwardGems(Core.IAPProducts.LargeGemValue);
+            Core.SaveLoad.SaveGame();
+            Core.AnalyticsManager.PurchaseIAP(Core.IAPProducts.IdGemsLarge, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
         }
-        else if (String.Equals(args.purchasedProduct.definition.id, IAPProducts.IdNoAds, StringComparison.Ordinal))
+        else if (String.Equals(args.purchasedProduct.definition.id, Core.IAPProducts.IdNoAds, StringComparison.Ordinal))
         {
-            if (AdManager.IsNoAds() == false)
+            if (Core.AdManager.IsNoAds() == false)
             {
                 Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
-                AdManager.SetNoAds();
-                SaveLoad.SaveNoAds();
-                AnalyticsManager.PurchaseIAP(IAPProducts.IdNoAds, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
+                Core.AdManager.SetNoAds();
+                Core.SaveLoad.SaveNoAds();
+                Core.AnalyticsManager.PurchaseIAP(Core.IAPProducts.IdNoAds, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode);
             }
         }
         else
@@ -130,7 +129,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
     public void OnInitializeFailed(InitializationFailureReason error)
     {
-        IAPProducts.SetupButtons(null);
+        Core.IAPProducts.SetupButtons(null);
     }
 
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
@@ -138,7 +137,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
         Debug.Log("OnInitialized: PASS");
         _storeController = controller;
         _storeExtensionProvider = extensions;
-        IAPProducts.SetupButtons(_storeController);
+        Core.IAPProducts.SetupButtons(_storeController);
     }
 
     #endregion

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Core;
 
 public class RateGamePopup : EventSystemDetector
 {
@@ -68,15 +67,15 @@ public class RateGamePopup : EventSystemDetector
         }
         else if(lastClickedObject == rateButtonObj)
         {
-            SaveLoad.SaveHasRated();
-            RatingManager.SetHasDoneRating();
-            if (AdManager.Platform == Platform.Android)
+            Core.SaveLoad.SaveHasRated();
+            Core.RatingManager.SetHasDoneRating();
+            if (Core.AdManager.Platform == Platform.Android)
             {
-                RatingManager.DoRatingOnAndroid(currentRating);
+                Core.RatingManager.DoRatingOnAndroid(currentRating);
             }
-            else if (AdManager.Platform == Platform.iOS)
+            else if (Core.AdManager.Platform == Platform.iOS)
             {
-                RatingManager.DoRatingOnIOS(currentRating);
+                Core.RatingManager.DoRatingOnIOS(currentRating);
             }
             gameObject.SetActive(false);
         }

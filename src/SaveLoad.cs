@@ -182,7 +182,7 @@ public class SaveLoad : MonoBehaviour
         if (File.Exists(dataPath + "Lives_v2.txt"))
         {
             string jsonString = File.ReadAllText(dataPath + "Lives_v2.txt");
-            // Converts back through FromFileTimeUtc, so the loaded time is UTC.
+            // Converts back through FromFileTime, so the loaded time is local, as Lives expects.
             System.DateTime data = JsonUtility.FromJson<JsonDateTime>(jsonString);
 
             Core.Lives.LoadData(data);
@@ -293,8 +293,8 @@ struct JsonDateTime
     public static implicit operator System.DateTime(JsonDateTime jdt)
     {
         Debug.Log("Converted to time");
-        // Gives back a UTC-kind value, while Lives compares it against the local DateTime.Now.
-        return System.DateTime.FromFileTimeUtc(jdt.value);
+        // Gives back a local-kind value, to compare against the local DateTime.Now in Lives.
+        return System.DateTime.FromFileTime(jdt.value);
     }
     public static implicit operator JsonDateTime(System.DateTime dt)
     {

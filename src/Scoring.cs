@@ -21,17 +21,28 @@ public class Scoring : MonoBehaviour {
 
     public void ResetScore()
     {
+        currentScore = 0;
+        ingameScore.text = currentScore.ToString();
     }
 
     public void ChangeScore()
     {
+        currentScore++;
+        ingameScore.text = currentScore.ToString();
     }
 
     public void CheckAgainstBestScore()
     {
+        scoreScreenScore.text = currentScore.ToString();
+        if (currentScore > HighScore)
+        {
+            SetHighScore(currentScore);
+        }
     }
 
     public void SetHighScore(int value)
     {
+        HighScore = value;
+        bestScoreDisplay.text = HighScore.ToString();
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Core;
 
 public class TryAgainPopup : EventSystemDetector
 {
@@ -41,9 +40,9 @@ public class TryAgainPopup : EventSystemDetector
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            SaveLoad.SaveGame();
+            Core.SaveLoad.SaveGame();
             gameObject.SetActive(false);
-            GameFlow.EndGame(false);
+            Core.GameFlow.EndGame(false);
         }
     }
 
@@ -53,9 +52,9 @@ public class TryAgainPopup : EventSystemDetector
 
         if (lastClickedObject == restartObj)
         {
-            SaveLoad.SaveGame();
+            Core.SaveLoad.SaveGame();
             gameObject.SetActive(false);
-            GameFlow.RestartGame();
+            Core.GameFlow.RestartGame();
         }
         else if (lastClickedObject == continueObj)
         {
@@ -65,9 +64,9 @@ public class TryAgainPopup : EventSystemDetector
         }
         else if (lastClickedObject == backObj)
         {
-            SaveLoad.SaveGame();
+            Core.SaveLoad.SaveGame();
             gameObject.SetActive(false);
-            GameFlow.EndGame(false);
+            Core.GameFlow.EndGame(false);
         }
     }
 
@@ -77,13 +76,13 @@ public class TryAgainPopup : EventSystemDetector
         levelText.text = "LEVEL " + levelNumber;
         if (Levels.Manager.ContinueAvailable)
         {
-            if(AdManager.Platform == Platform.Android)
+            if(Core.AdManager.Platform == Platform.Android)
             {
                 continueObj.SetActive(true);
             }
             else
             {
-                continueObj.SetActive(AdManager.IsContinueVideoLoaded());
+                continueObj.SetActive(Core.AdManager.IsContinueVideoLoaded());
             }
         }
         else
@@ -94,7 +93,7 @@ public class TryAgainPopup : EventSystemDetector
 
     private void WatchVideo()
     {
-        AdManager.ShowContinueVideo();
+        Core.AdManager.ShowContinueVideo();
     }
 
     public void LoadingVideoIsDoneAndReenable()

@@ -1,0 +1,4 @@
+/// <summary>
+/// The product a Btn_BuyGems button buys.
+/// </summary>
+public enum IAPType { SmallGems, MediumGems, LargeGems, NoAds }
