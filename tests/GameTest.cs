@@ -21,10 +21,12 @@ public abstract class GameTest : IDisposable
     private readonly StringWriter output = new StringWriter();
     protected GameScene Scene;
 
+    /// <summary>Statics cleared: the stand-ins' services start fresh for each test.</summary>
     protected GameTest()
     {
         Environment.SetEnvironmentVariable(Application.DataPathVariable, Path.Combine(SaveFolder, "data"));
         Console.SetOut(output);
+        ClearStatics(typeof(Host).Assembly);
     }
 
     public void Dispose()
@@ -36,35 +38,35 @@ public abstract class GameTest : IDisposable
     /// <summary>What the game and the stand-ins printed so far.</summary>
     protected string Output { get { return output.ToString(); } }
 
-    /// <summary>A new process: statics cleared, the scene built and started, on this test's saves.</summary>
-    protected void Start()
+    private static void ClearStatics(Assembly assembly)
     {
-        foreach (Assembly assembly in new[] { typeof(Core).Assembly, typeof(Host).Assembly })
+        foreach (Type type in assembly.GetTypes())
         {
-            foreach (Type type in assembly.GetTypes())
+            if (type.IsGenericTypeDefinition || type == typeof(UnityEngine.Random)) continue;
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (type.IsGenericTypeDefinition || type == typeof(UnityEngine.Random)) continue;
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (!field.IsInitOnly && !field.IsLiteral) field.SetValue(null, null);
-                }
+                if (!field.IsInitOnly && !field.IsLiteral) field.SetValue(null, null);
             }
         }
+    }
+
+    /// <summary>
+    /// A new process of the game on this test's saves: its statics cleared, the scene built and
+    /// started. The services behind the stand-ins (store, ads, sign-in) keep what they had.
+    /// </summary>
+    protected void Start()
+    {
+        ClearStatics(typeof(Core).Assembly);
         Scene = new GameScene();
         Host.StartScene();
         Host.Frame();
     }
 
-    /// <summary>Starts with a save made beforehand (a returning player), the level shown on the front end.</summary>
-    protected void StartReturning()
+    /// <summary>Writes a save file as the game names it (e.g. "SaveData_v2.txt"), for a returning player.</summary>
+    protected void WriteSave(string name, string json)
     {
-        Start();
-        Wait(3);
-        if (Core.GameFlow.IsGameRunning)
-        {
-            Core.GameFlow.EndGame(false);
-            Wait(1);
-        }
+        Directory.CreateDirectory(SaveFolder);
+        File.WriteAllText(Path.Combine(SaveFolder, "data" + name), json);
     }
 
     protected static void Wait(float seconds)
