@@ -34,10 +34,10 @@ public class Chests_Opening : MonoBehaviour
         // Each chest also grants one slow-mo on top of the gems and character.
         PowerUps.PowerUpsManager.AwardSlowMos(1);
         Core.SaveLoad.SaveGame();
-        Core.SaveLoad.SavePlayerData();
         // The opened count is raised before the analytics call, so "numOpened" includes this
         // chest.
         Core.PlayerStats.AddChestOpened();
+        Core.SaveLoad.SavePlayerData();
         Core.AnalyticsManager.OpenChest();
         Core.PlayerStats.UpdateUI();
         chestPopupObj.SetActive(true);
