@@ -7,15 +7,6 @@ using Xunit;
 
 public class FrontEndTests : GameTest
 {
-    /// <summary>A returning player at that level (0-based), loaded to the front end.</summary>
-    private void StartAt(int level, int gems = 0, int slowMos = 3)
-    {
-        WriteSave("SaveData_v2.txt", "{\"level\":" + level + ",\"gems\":" + gems + ",\"slowMoCount\":" + slowMos
-            + ",\"rapidFireCount\":3,\"chestLevelUnlockIndex\":0,\"isMusicOn\":true,\"isSFXOn\":true}");
-        Start();
-        Wait(0.1f);
-    }
-
     private void Has(string line) { Assert.Contains(line, Output); }
 
     private void On(string name) { Assert.True(IsActive(name), name + " is not shown"); }
@@ -23,8 +14,6 @@ public class FrontEndTests : GameTest
     private void Off(string name) { Assert.False(IsActive(name), name + " is shown"); }
 
     private void Shows(string name, string text) { Assert.Equal(text, Text(name)); }
-
-    private int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
 
     private bool Shown(string name, int n) { return Scene.FindAny(name, n).activeSelf; }
 

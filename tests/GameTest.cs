@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -69,6 +70,18 @@ public abstract class GameTest : IDisposable
         File.WriteAllText(Path.Combine(SaveFolder, "data" + name), json);
     }
 
+    /// <summary>A returning player with that save, on the front end.</summary>
+    protected void StartAt(int level = 0, int gems = 0, int slowMos = 3, int rapidFires = 3)
+    {
+        WriteSave("SaveData_v2.txt", "{\"level\":" + level + ",\"gems\":" + gems + ",\"slowMoCount\":" + slowMos
+            + ",\"rapidFireCount\":" + rapidFires + ",\"isMusicOn\":true,\"isSFXOn\":true}");
+        Start();
+        Wait(0.1f);
+    }
+
+    /// <summary>How many times the text was printed.</summary>
+    protected int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
+
     protected static void Wait(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds * 60); i++) Host.Frame();
@@ -131,7 +144,8 @@ public abstract class GameTest : IDisposable
     protected void Fire(bool atPainted = false)
     {
         float travel = GameScene.GetField<float>(Core.PaintGun, "timeBetweenAnimStartAndHit");
-        int travelFrames = (int)Math.Round(travel * 60);
+        // The press reaches the game in the next frame, and the paint lands after the travel time.
+        int travelFrames = (int)Math.Round(travel * 60) + 1;
         List<CylinderSection> sections = GameScene.GetField<List<CylinderSection>>(Core.CylinderManager.CurrentCylinder, "cylinderSections");
         float last = Angle(sections[0]);
         for (int i = 0; i < 1200; i++)

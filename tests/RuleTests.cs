@@ -9,15 +9,6 @@ using Xunit;
 /// <summary>The rules, branches and error paths the jobs rest on, through the built scene.</summary>
 public class RuleTests : GameTest
 {
-    /// <summary>A returning player on the front end, with the save loaded.</summary>
-    private void Load(int level = 0, int gems = 0, int slowMos = 2, int rapidFires = 1)
-    {
-        WriteSave("SaveData_v2.txt", "{\"level\":" + level + ",\"gems\":" + gems + ",\"slowMoCount\":" + slowMos
-            + ",\"rapidFireCount\":" + rapidFires + ",\"isMusicOn\":true,\"isSFXOn\":true}");
-        Start();
-        Wait(0.1f);
-    }
-
     private static void At(int level, int floor)
     {
         Levels.Manager.SetLevel(level);
@@ -27,12 +18,10 @@ public class RuleTests : GameTest
 
     private void PlayFromFrontEnd()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Click("Btn_Play");
         Wait(3.5f);
     }
-
-    private int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
 
     private float ScreenPosition { get { return Scene.FindAny("ScreenManager.frontEndScreens").GetComponent<RectTransform>().anchorMin.x; } }
 
@@ -70,7 +59,7 @@ public class RuleTests : GameTest
     [Fact]
     public void LevelDifficulty_FloorsBulletsSpeed()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         LevelDifficulty d = Levels.Difficulty;
         Assert.Equal(new[] { 3, 4, 5, 5, 6, 6, 3 }, new[] { 0, 1, 2, 5, 6, 10, 9 }.Select(l => { At(l, 0); return d.CalculateNumberOfFloors(); }));
         At(6, 2);
@@ -85,7 +74,7 @@ public class RuleTests : GameTest
     [Fact]
     public void BossLevels_EveryTenthWithMultiplierAndNumerals()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Levels_BossLevels b = Levels.BossLevels;
         At(8, 0);
         Assert.False(b.IsBossLevel());
@@ -104,7 +93,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Bullets_ShootTopAndRestoreUpward()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         BulletManager b = Core.BulletManager;
         b.NewLevel(3);
         Wait(0.2f);
@@ -125,7 +114,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Gems_CountCappedAndNeverOnPreSplat()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         LevelDataPreSplat crowded = ScriptableObject.CreateInstance<LevelDataPreSplat>();
         GameScene.SetField(crowded, "preSplats", Enumerable.Range(0, 16).ToList());
         At(2, 0);
@@ -146,7 +135,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Colors_StepThroughSchemeThenBackToFirst()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         List<Color> c = Scene.ColorSchemes[0].ColorList;
         Func<int, Color> floor = f => { At(0, f); Core.ColorManager.GenerateColor(); return Core.ColorManager.CurrentColor(); };
         Assert.Equal(c[0], floor(0));
@@ -160,7 +149,7 @@ public class RuleTests : GameTest
     [Fact]
     public void PowerUps_UseAndBuy()
     {
-        Load(gems: 149, slowMos: 2, rapidFires: 0);
+        StartAt(gems: 149, slowMos: 2, rapidFires: 0);
         PowerUpsManager p = PowerUps.PowerUpsManager;
         PowerUpBase slowMo = Scene.FindAny("Btn_SlowMo").GetComponent<Btn_SlowMo>();
         Assert.Equal(new[] { 1, 0, -1 }, new[] { p.TryToUsePowerUp(slowMo), p.TryToUsePowerUp(slowMo), p.TryToUsePowerUp(slowMo) });
@@ -179,7 +168,7 @@ public class RuleTests : GameTest
     [Fact]
     public void SaveLoad_EveryFileSurvivesRestart()
     {
-        Load(level: 5, gems: 321, slowMos: 4);
+        StartAt(level: 5, gems: 321, slowMos: 4, rapidFires: 1);
         Core.Scoring.SetHighScore(12);
         Chests.LevelUnlock.Load(2);
         AudioManager.Settings.ToggleMusic();
@@ -215,7 +204,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Interstitials_LevelAndTimeRules()
     {
-        Load(level: 2);
+        StartAt(level: 2, slowMos: 2, rapidFires: 1);
         InterstitialVideos ads = Core.InterstitialVideos;
         Func<int> shown = () => Count("[AdMob] InterstitialAd.Show");
         Wait(119);
@@ -245,7 +234,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Lives_BonusLifeUntilEndTime()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Lives lives = Core.Lives;
         GameObject bonusIcon = Scene.FindAny("LifeObject.2.group");
         lives.LoadData(DateTime.Now.AddMinutes(1));
@@ -267,7 +256,7 @@ public class RuleTests : GameTest
     public void Shop_LoadsByIdSavesUnlockedOnly()
     {
         WriteSave("ShopItemsData.txt", "{\"shopItems\":[{\"Id\":2,\"IsUnlocked\":true,\"IsActive\":true,\"IsSelectedOnce\":true}]}");
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         List<ColorScheme> s = Scene.ColorSchemes;
         Assert.True(Core.ShopManager.IsItemUnlocked(s[2]));
         Assert.False(Core.ShopManager.IsItemUnlocked(s[0]));
@@ -282,7 +271,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Purchaser_ProcessPurchasePerProduct()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Purchaser p = Core.Purchaser;
         p.ProcessPurchase(Paid("gems_small"));
         Assert.Equal(100, Core.GemManager.Gems);
@@ -304,7 +293,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Analytics_AdClickedOrViewed()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Core.AnalyticsManager.AdBanner(true);
         Assert.Contains("[Davinci] LogCustomEvent ShowAd ad_info=clicked ad_class=banners", Output);
         Click("Btn_ExtraLife");
@@ -316,7 +305,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Screens_DragThresholdAndOneScreenPerDrag()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Hold(0.5f, 0.42f);
         Assert.Equal(-1f, ScreenPosition);
         Mouse(false, 0.42f);
@@ -335,7 +324,7 @@ public class RuleTests : GameTest
     [Fact]
     public void ChestLevelUnlocks_ReadyAtLevelThenNext()
     {
-        Load(level: 1);
+        StartAt(level: 1, slowMos: 2, rapidFires: 1);
         Assert.False(IsActive("Btn_ChestLevelUnlock"));
         Assert.Equal("COMPLETE LEVEL 2", Text("Chests_LevelUnlocks.unlockString"));
         Levels.Manager.SetLevel(2);
@@ -369,7 +358,7 @@ public class RuleTests : GameTest
     [Fact]
     public void PlayerStats_TimeInGameShowsAllHours()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Core.PlayerStats.LoadData(new PlayerStatsSave { timeInGame = 90000 });
         Assert.Equal("25:00:00", Text("PlayerStats.timeInGameText"));
         Core.PlayerStats.LoadData(new PlayerStatsSave { timeInGame = 3599 });
@@ -380,7 +369,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Scoring_BestScoreOnlyWhenBeaten()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         Scoring s = Core.Scoring;
         s.SetHighScore(5);
         Assert.Equal("5", Text("Scoring.bestScoreDisplay"));
@@ -399,7 +388,7 @@ public class RuleTests : GameTest
     [Fact]
     public void LevelManager_ContinueOncePerLevel()
     {
-        Load();
+        StartAt(slowMos: 2, rapidFires: 1);
         LevelManager m = Levels.Manager;
         m.Reset();
         Assert.True(m.ContinueAvailable);
