@@ -73,10 +73,9 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool isPlaying { get; private set; }
 
-        public bool Play() { isPlaying = clip != null || isPlaying; return true; }
-        public void Stop() { isPlaying = false; }
+        public bool Play() { return clip != null; }
+        public void Stop() { }
     }
 
     public class AudioSource : Behaviour
@@ -124,18 +123,14 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
     /// <summary>Authenticate answers signed in.</summary>
     internal class LocalUser : ILocalUser
     {
-        public bool authenticated { get; private set; }
-
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
             Console.WriteLine("[Social] Authenticate: signed in");
             callback?.Invoke(true);
         }

@@ -46,7 +46,6 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static Color white { get { return new Color(1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0); } }
 
         /// <summary>Blends from a to b; t is clamped to 0..1.</summary>
         public static Color Lerp(Color a, Color b, float t)
@@ -80,9 +79,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        private static readonly System.Random generator = new System.Random();
 
         /// <summary>min included, max excluded; returns min when max is not above it.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
@@ -105,12 +102,10 @@ namespace UnityEngine
     {
         private readonly List<Keyframe> keyList = new List<Keyframe>();
 
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get { return keyList.ToArray(); }
-            set { keyList.Clear(); keyList.AddRange(value); keyList.Sort((a, b) => a.time.CompareTo(b.time)); }
+            keyList.AddRange(keys);
+            keyList.Sort((a, b) => a.time.CompareTo(b.time));
         }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)

@@ -137,7 +137,7 @@ namespace UnityEngine
     /// Position and rotation compose through the parents (rotation in Unity's Z, X, Y order);
     /// scale is kept but not composed.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -149,7 +149,6 @@ namespace UnityEngine
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Vector3 localEulerAngles { get { return localEuler; } set { localEuler = value; } }

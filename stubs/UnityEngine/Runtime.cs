@@ -12,15 +12,12 @@ namespace UnityEngine
 
         /// <summary>The last frame's length times the time scale.</summary>
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         /// <summary>Scaled time since the scene started.</summary>
         public static float time { get { return (float)scaledTime; } }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get { return Host.FrameCount; } }
 
         internal static void Advance(float seconds)
         {
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
             scaledTime += deltaTime;
         }
@@ -28,12 +25,12 @@ namespace UnityEngine
         internal static void Reset()
         {
             scaledTime = 0;
-            deltaTime = unscaledDeltaTime = 0;
+            deltaTime = 0;
             timeScale = 1f;
         }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     public static class Input
     {
