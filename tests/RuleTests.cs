@@ -18,7 +18,7 @@ public class RuleTests : GameTest
 
     private void PlayFromFrontEnd()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Click("Btn_Play");
         Wait(3.5f);
     }
@@ -59,7 +59,7 @@ public class RuleTests : GameTest
     [Fact]
     public void LevelDifficulty_FloorsBulletsSpeed()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         LevelDifficulty d = Levels.Difficulty;
         Assert.Equal(new[] { 3, 4, 5, 5, 6, 6, 3 }, new[] { 0, 1, 2, 5, 6, 10, 9 }.Select(l => { At(l, 0); return d.CalculateNumberOfFloors(); }));
         At(6, 2);
@@ -74,7 +74,7 @@ public class RuleTests : GameTest
     [Fact]
     public void BossLevels_EveryTenthWithMultiplierAndNumerals()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Levels_BossLevels b = Levels.BossLevels;
         At(8, 0);
         Assert.False(b.IsBossLevel());
@@ -93,7 +93,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Bullets_ShootTopAndRestoreUpward()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         BulletManager b = Core.BulletManager;
         b.NewLevel(3);
         Wait(0.2f);
@@ -114,7 +114,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Gems_CountCappedAndNeverOnPreSplat()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         LevelDataPreSplat crowded = ScriptableObject.CreateInstance<LevelDataPreSplat>();
         GameScene.SetField(crowded, "preSplats", Enumerable.Range(0, 16).ToList());
         At(2, 0);
@@ -135,7 +135,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Colors_StepThroughSchemeThenBackToFirst()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         List<Color> c = Scene.ColorSchemes[0].ColorList;
         Func<int, Color> floor = f => { At(0, f); Core.ColorManager.GenerateColor(); return Core.ColorManager.CurrentColor(); };
         Assert.Equal(c[0], floor(0));
@@ -204,7 +204,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Interstitials_LevelAndTimeRules()
     {
-        StartAt(level: 2, slowMos: 2, rapidFires: 1);
+        StartAt(level: 2);
         InterstitialVideos ads = Core.InterstitialVideos;
         Func<int> shown = () => Count("[AdMob] InterstitialAd.Show");
         Wait(119);
@@ -234,7 +234,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Lives_BonusLifeUntilEndTime()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Lives lives = Core.Lives;
         GameObject bonusIcon = Scene.FindAny("LifeObject.2.group");
         lives.LoadData(DateTime.Now.AddMinutes(1));
@@ -256,7 +256,7 @@ public class RuleTests : GameTest
     public void Shop_LoadsByIdSavesUnlockedOnly()
     {
         WriteSave("ShopItemsData.txt", "{\"shopItems\":[{\"Id\":2,\"IsUnlocked\":true,\"IsActive\":true,\"IsSelectedOnce\":true}]}");
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         List<ColorScheme> s = Scene.ColorSchemes;
         Assert.True(Core.ShopManager.IsItemUnlocked(s[2]));
         Assert.False(Core.ShopManager.IsItemUnlocked(s[0]));
@@ -271,7 +271,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Purchaser_ProcessPurchasePerProduct()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Purchaser p = Core.Purchaser;
         p.ProcessPurchase(Paid("gems_small"));
         Assert.Equal(100, Core.GemManager.Gems);
@@ -293,7 +293,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Analytics_AdClickedOrViewed()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Core.AnalyticsManager.AdBanner(true);
         Assert.Contains("[Davinci] LogCustomEvent ShowAd ad_info=clicked ad_class=banners", Output);
         Click("Btn_ExtraLife");
@@ -305,7 +305,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Screens_DragThresholdAndOneScreenPerDrag()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Hold(0.5f, 0.42f);
         Assert.Equal(-1f, ScreenPosition);
         Mouse(false, 0.42f);
@@ -324,7 +324,7 @@ public class RuleTests : GameTest
     [Fact]
     public void ChestLevelUnlocks_ReadyAtLevelThenNext()
     {
-        StartAt(level: 1, slowMos: 2, rapidFires: 1);
+        StartAt(level: 1);
         Assert.False(IsActive("Btn_ChestLevelUnlock"));
         Assert.Equal("COMPLETE LEVEL 2", Text("Chests_LevelUnlocks.unlockString"));
         Levels.Manager.SetLevel(2);
@@ -358,7 +358,7 @@ public class RuleTests : GameTest
     [Fact]
     public void PlayerStats_TimeInGameShowsAllHours()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Core.PlayerStats.LoadData(new PlayerStatsSave { timeInGame = 90000 });
         Assert.Equal("25:00:00", Text("PlayerStats.timeInGameText"));
         Core.PlayerStats.LoadData(new PlayerStatsSave { timeInGame = 3599 });
@@ -369,7 +369,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Scoring_BestScoreOnlyWhenBeaten()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         Scoring s = Core.Scoring;
         s.SetHighScore(5);
         Assert.Equal("5", Text("Scoring.bestScoreDisplay"));
@@ -388,7 +388,7 @@ public class RuleTests : GameTest
     [Fact]
     public void LevelManager_ContinueOncePerLevel()
     {
-        StartAt(slowMos: 2, rapidFires: 1);
+        StartAt();
         LevelManager m = Levels.Manager;
         m.Reset();
         Assert.True(m.ContinueAvailable);
