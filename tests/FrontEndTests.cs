@@ -22,8 +22,7 @@ public class FrontEndTests : GameTest
     /// <summary>From the front end: play, pause and restart (the level ends as lost).</summary>
     private void GiveUpLevel()
     {
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         Click("Btn_Pause");
         Click("PauseMenu.restartObj");
         Wait(1);
@@ -187,8 +186,7 @@ public class FrontEndTests : GameTest
         Wait(120);
         GiveUpLevel();
         Assert.Equal(0, Count("InterstitialAd.Show"));
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         PlayLevel();
         Wait(2.5f);
         Assert.Equal(1, Count("InterstitialAd.Show"));
@@ -209,8 +207,7 @@ public class FrontEndTests : GameTest
         Wait(0.1f);
         Off("Btn_ExtraLife");
         Assert.Matches("^09:5\\d$", Text("StartScreen.timerText"));
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         On("LifeObject.1.group");
         On("LifeObject.2.group");
     }
@@ -223,8 +220,7 @@ public class FrontEndTests : GameTest
         StartAt(1);
         On("Btn_ExtraLife");
         Off("StartScreen.lifeTimerGroup");
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         On("LifeObject.1.group");
         Off("LifeObject.2.group");
     }
@@ -285,8 +281,7 @@ public class FrontEndTests : GameTest
         StartAt(0);
         Shows("PlayerStats.attemptsText", "3");
         Shows("PlayerStats.timeInGameText", "01:00:00");
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         PlayLevel();
         int floors = 10 + int.Parse(Text("LevelManager.floorsDoneText"));
         int paint = 40 + Count("Audio_PaintSplat.fireSound plays");
@@ -350,8 +345,7 @@ public class FrontEndTests : GameTest
     {
         StartAt(0);
         Has("[Social] Authenticate: signed in");
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         PlayLevel();
         string score = Text("Scoring.ingameScore");
         Wait(2.5f);

@@ -79,6 +79,13 @@ public abstract class GameTest : IDisposable
         Wait(0.1f);
     }
 
+    /// <summary>From the front end: Btn_Play, then the wait until the gun is ready.</summary>
+    protected void StartLevel()
+    {
+        Click("Btn_Play");
+        Wait(3.5f);
+    }
+
     /// <summary>How many times the text was printed.</summary>
     protected int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
 

@@ -29,8 +29,7 @@ public class PlayTests : GameTest
         WriteSave("SaveData_v2.txt", save);
         Start();
         Wait(0.1f);
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
     }
 
     private void GiveUp()
@@ -289,8 +288,7 @@ public class PlayTests : GameTest
         Start();
         Wait(0.1f);
         Click("ShopItem", 2);
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
         List<Color> colors = Scene.ColorSchemes[1].ColorList;
         Assert.Same(Scene.ColorSchemes[1], Core.ColorManager.ActiveColorScheme);
         Assert.Equal(colors[0], Core.ColorManager.CurrentColor());

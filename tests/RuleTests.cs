@@ -19,8 +19,7 @@ public class RuleTests : GameTest
     private void PlayFromFrontEnd()
     {
         StartAt();
-        Click("Btn_Play");
-        Wait(3.5f);
+        StartLevel();
     }
 
     private float ScreenPosition { get { return Scene.FindAny("ScreenManager.frontEndScreens").GetComponent<RectTransform>().anchorMin.x; } }
