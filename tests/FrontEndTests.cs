@@ -354,7 +354,7 @@ public class FrontEndTests : GameTest
         Assert.Contains("[Leaderboard] ShowLeaderboardUI\n[Leaderboard] LEADERBOARD_ID: " + score + "\n", Output.Replace("\r", ""));
     }
 
-    /// <summary>A new player gets the terms and is registered; Btn_DataManagement opens data management for that user.</summary>
+    /// <summary>A new player gets the terms and is registered; Btn_DataManagement opens data management for that user, and a returning start keeps that user.</summary>
     [Fact]
     public void TermsForNewPlayerAndDataManagement()
     {
@@ -365,6 +365,13 @@ public class FrontEndTests : GameTest
         Assert.NotEmpty(user);
         Click("Btn_DataManagement");
         Has("[MagCenter] DataManagement.Open userId=" + user);
+
+        Start();
+        Wait(0.1f);
+        Assert.Equal(1, Count("TermsOfService.OpenForNewPlayer"));
+        Assert.Equal(1, Count("User.AutoRegister"));
+        Click("Btn_DataManagement");
+        Assert.Equal(2, Count("[MagCenter] DataManagement.Open userId=" + user));
     }
 
     /// <summary>App start, level start, slow-mo purchase, continue, win, boss, chest, life, fail and IAP events reach their services.</summary>

@@ -139,12 +139,6 @@ namespace GoogleMobileAds.Api
             if (OnAdClosed != null)
                 OnAdClosed(this, EventArgs.Empty);
         }
-
-        public void Destroy()
-        {
-            Console.WriteLine("[AdMob] InterstitialAd.Destroy " + adUnitId);
-            loaded = false;
-        }
     }
 
     /// <summary>

@@ -3,11 +3,13 @@
 // data-management screens. Covers the calls AnalyticsManager and GDPR make. Nothing is sent
 // anywhere and no screen is shown: events print one line each, the terms screen for a new player
 // prints a line and answers "accepted", and registering makes a player with a new id (a Guid).
-// Before a player is registered, User.Player is null and HasPlayer false.
+// The registered player is kept on the device, in a file under Application.persistentDataPath, so
+// a returning start finds it. Before a player is registered, User.Player is null and HasPlayer false.
 // Written from how the game's scripts call it; not the vendor's code.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Text;
 using SpitfireApi.Singleton;
 
@@ -65,19 +67,28 @@ namespace SpitfireApi
     {
         internal User() { }
 
-        /// <summary>Null until AutoRegister(true) registers a player.</summary>
-        public Player Player { get; private set; }
+        private static string PlayerFile
+        {
+            get { return Path.Combine(UnityEngine.Application.persistentDataPath, "spitfire_player.txt"); }
+        }
+
+        /// <summary>The player registered on this device, read from its file; null until AutoRegister(true).</summary>
+        public Player Player
+        {
+            get { return File.Exists(PlayerFile) ? new Player(File.ReadAllText(PlayerFile)) : null; }
+        }
 
         /// <summary>
-        /// When accepted and no player is registered yet, registers one with a new id; when not
-        /// accepted, registers nothing.
+        /// When accepted and no player is registered yet, registers one with a new id and writes it
+        /// to the device; when not accepted, registers nothing.
         /// </summary>
         public void AutoRegister(bool accepted)
         {
             if (accepted && Player == null)
-                Player = new Player(Guid.NewGuid().ToString());
+                File.WriteAllText(PlayerFile, Guid.NewGuid().ToString());
+            Player player = Player;
             Console.WriteLine("[Spitfire] User.AutoRegister accepted=" + (accepted ? "true" : "false")
-                + (Player == null ? " -> no player" : " -> userId=" + Player.userId));
+                + (player == null ? " -> no player" : " -> userId=" + player.userId));
         }
     }
 

@@ -17,12 +17,6 @@ namespace UnityEngine.Advertisements
     {
         private static bool initialized;
 
-        /// <summary>
-        /// Test hook, set only by tests: the result the next Show reports, used once and then
-        /// cleared. Null (the default) means Finished.
-        /// </summary>
-        public static ShowResult? NextResult;
-
         public static void Initialize(string gameId)
         {
             Console.WriteLine("[Unity Ads] Initialize " + gameId);
@@ -37,21 +31,11 @@ namespace UnityEngine.Advertisements
         }
 
         /// <summary>
-        /// Calls options.resultCallback with Finished, or with NextResult when a test set it;
-        /// Failed when Initialize was never called.
+        /// Calls options.resultCallback with Finished; Failed when Initialize was never called.
         /// </summary>
         public static void Show(string placementId, ShowOptions options)
         {
-            ShowResult result;
-            if (!initialized)
-            {
-                result = ShowResult.Failed;
-            }
-            else
-            {
-                result = NextResult ?? ShowResult.Finished;
-                NextResult = null;
-            }
+            ShowResult result = initialized ? ShowResult.Finished : ShowResult.Failed;
             Console.WriteLine("[Unity Ads] Show " + placementId + " -> " + result
                 + (initialized ? "" : " (not initialised)"));
             if (options != null && options.resultCallback != null)
