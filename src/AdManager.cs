@@ -18,10 +18,8 @@ public class AdManager : MonoBehaviour {
     public Platform Platform { get; private set; }
 
     void Start() {
-        // Only the second assignment takes effect, so Platform is always Android here and the iOS
-        // branches below never run.
         Platform = Platform.Editor;
-        Platform = Platform.Android;
+        Platform = Application.platform == RuntimePlatform.IPhonePlayer ? Platform.iOS : Platform.Android;
 
         string adMobAppId = "unexpected_platform";
         if( Platform == Platform.Android ) {

@@ -78,7 +78,7 @@ public class LevelDifficulty : MonoBehaviour
             return 0;
         }
 
-        int value = Mathf.CeilToInt((level + floor) / 2);
+        int value = Mathf.CeilToInt((level + floor) / 2.0f);
         return Mathf.Max(1, value);
     }
 }

@@ -163,7 +163,7 @@ public class FrontEndTests : GameTest
         Assert.Equal(0, Count("InterstitialAd.Show"));
     }
 
-    /// <summary>A banner at start; an interstitial at a level's end after two minutes, then not within 150 s.</summary>
+    /// <summary>A banner at start; an interstitial at a level's end after two minutes, then not within 150 s; iOS ad ids on iOS.</summary>
     [Fact]
     public void BannerAndInterstitialBetweenLevels()
     {
@@ -176,6 +176,10 @@ public class FrontEndTests : GameTest
         Assert.Equal(1, Count("InterstitialAd.Show"));
         GiveUpLevel();
         Assert.Equal(1, Count("InterstitialAd.Show"));
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Start();
+        Has("[AdMob] MobileAds.Initialize YOUR_ADMOB_IOS_APP_ID");
+        Has("[Unity Ads] Initialize YOUR_UNITY_ADS_IOS_GAME_ID");
     }
 
     /// <summary>No interstitial before the third level; winning the second brings one.</summary>

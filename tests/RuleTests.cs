@@ -295,6 +295,8 @@ public class RuleTests : GameTest
         StartAt();
         Core.AnalyticsManager.AdBanner(true);
         Assert.Contains("[Davinci] LogCustomEvent ShowAd ad_info=clicked ad_class=banners", Output);
+        Core.AnalyticsManager.AdInterstitial(false);
+        Assert.Contains("[Davinci] LogCustomEvent ShowAd ad_info=view ad_class=interstitials", Output);
         Click("Btn_ExtraLife");
         Wait(0.1f);
         Assert.Contains("[Davinci] LogCustomEvent ShowAd ad_info=view ad_class=videos", Output);

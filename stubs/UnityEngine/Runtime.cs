@@ -54,6 +54,9 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
+        /// <summary>The device the game runs on, set by the host; Android unless told.</summary>
+        public static RuntimePlatform platform { get; set; }
+
         /// <summary>GAME_DATA_PATH, else ./saves/data; the folder is created.</summary>
         public static string persistentDataPath
         {
@@ -68,6 +71,8 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
     }
+
+    public enum RuntimePlatform { Android, IPhonePlayer }
 
     public static class Debug
     {
