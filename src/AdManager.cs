@@ -107,7 +107,6 @@ public class AdManager : MonoBehaviour {
     public void ShowInterstitial() {
         if( !noAds )
             adsInterstitial.Show();
-        else { }
     }
     public void NewContinueVideo() {
     }

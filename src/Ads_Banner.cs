@@ -12,11 +12,11 @@ public class Ads_Banner : MonoBehaviour {
         // Reads the unit ID from Core.AdManager, which must already exist and have Platform set.
         bannerView = new BannerView( Core.AdManager.AdUnitID_Banner, AdSize.SmartBanner, AdPosition.Bottom );
 
-        bannerView.OnAdLoaded += HandleOnAdLoaded; ;
-        bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoad; ;
-        bannerView.OnAdOpening += HandleOnAdOpened; ;
-        bannerView.OnAdClosed += HandleOnAdClosed; ;
-        bannerView.OnAdLeavingApplication += HandleOnAdLeftApplication; ;
+        bannerView.OnAdLoaded += HandleOnAdLoaded;
+        bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoad;
+        bannerView.OnAdOpening += HandleOnAdOpened;
+        bannerView.OnAdClosed += HandleOnAdClosed;
+        bannerView.OnAdLeavingApplication += HandleOnAdLeftApplication;
 
         AdRequest request = new AdRequest.Builder().Build();
         // The banner starts loading immediately on construction; no retry is made if loading

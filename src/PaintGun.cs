@@ -59,8 +59,7 @@ public class PaintGun : MonoBehaviour
             {
                 PowerUps.SlowMo.SpeedUp();
             }
-            GameObject paintGunPaintGO;
-            paintGunPaintGO = Core.Pooling.Spawn(paintGunLaunchPrefab);
+            GameObject paintGunPaintGO = Core.Pooling.Spawn(paintGunLaunchPrefab);
             // The launch effect always starts from this fixed spot in front of the tower.
             paintGunPaintGO.transform.position = new Vector3(0, 0, -2.85f);
             StartCoroutine(LoadRoutine());
