@@ -57,9 +57,8 @@ public class ColorManager : MonoBehaviour
     {
         // Every NumberOfSteps floors moves on to the next base colour. For example, with 5 steps,
         // floor 12 is index 2, step 2, and sits 40% of the way toward colour 3.
-        int prevColorIndex = Levels.Manager.CurrentFloor / Variables.Color.NumberOfSteps;
+        int prevIndex = Levels.Manager.CurrentFloor / Variables.Color.NumberOfSteps;
         int step = Levels.Manager.CurrentFloor % Variables.Color.NumberOfSteps;
-        int prevIndex = prevColorIndex;
         // Past the end of the list, the index resets to the first colour rather than wrapping by
         // modulo.
         if (prevIndex >= Variables.Color.ColorList.Count)
@@ -74,7 +73,7 @@ public class ColorManager : MonoBehaviour
             nextIndex = 0;
         }
 
-        currentColor = Color.Lerp(Variables.Color.ColorList[prevIndex], Variables.Color.ColorList[nextIndex], (float)step/  (float)Variables.Color.NumberOfSteps);
+        currentColor = Color.Lerp(Variables.Color.ColorList[prevIndex], Variables.Color.ColorList[nextIndex], (float)step / Variables.Color.NumberOfSteps);
     }
 
     public void GenerateMaterial()

@@ -16,11 +16,10 @@ public class FacebookManager : MonoBehaviour
         }
         else
         {
-            InitDelegate cb = (delegate
+            FB.Init(delegate
             {
                 FB.ActivateApp();
-            });
-            FB.Init(cb, null, null);
+            }, null, null);
         }
     }
 
@@ -36,11 +35,10 @@ public class FacebookManager : MonoBehaviour
             }
             else
             {
-                InitDelegate cb = (delegate
+                FB.Init(delegate
                 {
                     FB.ActivateApp();
-                });
-                FB.Init(cb, null, null);
+                }, null, null);
             }
         }
     }

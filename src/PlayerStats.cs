@@ -86,8 +86,7 @@ public class PlayerStats : MonoBehaviour
         // time in game
         System.TimeSpan t = System.TimeSpan.FromSeconds(timeInGame);
         // Whole days count as hours, so 90,000 seconds (25 hours) shows as "25:00:00".
-        string answer = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t.TotalHours, t.Minutes, t.Seconds);
-        timeInGameText.text = answer;
+        timeInGameText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t.TotalHours, t.Minutes, t.Seconds);
 
     }
 

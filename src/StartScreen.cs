@@ -30,7 +30,6 @@ public class StartScreen : MonoBehaviour
     {
         System.TimeSpan timeSpan = Core.Lives.ExtraLifeEndTime.Subtract(System.DateTime.Now);
         // Shows only minutes and seconds, so 1 h 05 m 00 s reads "05:00".
-        string displayString = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
-        timerText.text = displayString;
+        timerText.text = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
     }
 }
